@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class CrankButtonControllerScript : BaseInteractableObjectScript
+{
+    public float[] levelReqs;
+    public float delta;
+    SendMessageOptions messageOptions = SendMessageOptions.RequireReceiver;
+    protected override void Initialize()
+    {
+        base.Initialize();
+    }
+
+    protected override void Interact()
+    {
+        base.Interact();
+        MaybeProgressLevel();
+    }
+
+    private void MaybeProgressLevel(){
+        int level = GameObject.Find("LevelTracker").GetComponent<LevelTrackerScript>().level;
+        float rot = GameObject.Find("READOUT").GetComponent<readout>().dishRotation;
+
+        if(level < levelReqs.Length && levelReqs[level] >= 0 && rot >= levelReqs[level] - delta && rot <= levelReqs[level] + delta){
+            GameObject.Find("LevelTracker").SendMessage("LevelUp",messageOptions);
+            GameObject.Find("ButtonCorrect").SendMessage("AnimateButton",messageOptions);
+        } else{
+             Debug.Log("wrong");
+            GameObject.Find("ButtonWrong").SendMessage("AnimateButton",messageOptions);
+        }
+    }
+}
