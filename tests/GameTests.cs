@@ -108,16 +108,23 @@ public class GameTests
     {
         Game("1 140 352", "1 140 352 left", "1 200 352 left", "1 200 352", "430 400 300");
         Assert.Equal(0, Level);
-        Play("25 400 300");
+        Play("30 400 300");
         Assert.Equal(1, Level);
+        Assert.InRange(Get<Renderer>("Paper").material.GetFloat("_Scroll"), -0.108f, -0.104f);
         var head = Get<PrinterHeadMovement>("PrinterHead");
         Assert.True(head.printing);
         Assert.Equal(1f, Get<AudioSource>("PrinterHead").volume);
         Assert.NotEqual(-1.7f, head.transform.position.x, 2);
-        Play("150 400 300");
+        Play("160 400 300");
         Assert.Equal(1, Level);
         Assert.Equal(-0.12f, Get<Renderer>("Paper").material.GetFloat("_Scroll"), 3);
         Assert.False(head.printing);
+        Get<LevelTrackerScript>("LevelTracker").level = 0;
+        Play("1 400 300");
+        Assert.Equal(0, Level);
+        Get<LevelTrackerScript>("LevelTracker").level = 2;
+        Play("950 400 300");
+        Assert.Equal(2, Level);
     }
 
     [Fact]
@@ -158,7 +165,11 @@ public class GameTests
         Assert.Equal(1, Level);
         Assert.InRange(Emission("ButtonWrong"), 0.9f, 1);
         Assert.Equal(0f, Emission("ButtonCorrect"));
-        Play("30 400 196", "1 400 196 left", "1 430 196 left", "1 430 196");
+        Play("30 400 196", "1 400 196 left", "1 452 196 left", "1 452 196", "1 525 196 left", "1 525 196");
+        Assert.Equal("215", Get<TextMesh>("READOUT").text);
+        Assert.Equal(1, Level);
+        Assert.InRange(Emission("ButtonWrong"), 0.9f, 1);
+        Play("30 430 196", "1 430 196 left", "1 408 196 left", "1 408 196");
         Assert.Equal("200", Get<TextMesh>("READOUT").text);
         Play("1 525 196 left", "1 525 196");
         Assert.Equal(2, Level);
@@ -200,12 +211,12 @@ public class GameTests
     public void TheSpectrumLineShowsTheListenersSpectrum()
     {
         Game("1 400 300");
-        AudioListener.spectrum = new[] { 0.5f, 0.01f, 0, 2 };
+        AudioListener.spectrum = new[] { 0.5f, 0, 0.1f, 2 };
         Play("1 400 300");
         AudioListener.spectrum = null;
         var line = Get<LineRenderer>("Spectrum");
         Assert.Equal(0.5f, line.GetPosition(0).y, 4);
-        Assert.Equal(0.0102f, line.GetPosition(1).y, 4);
+        Assert.Equal(0.108f, line.GetPosition(2).y, 4);
         Assert.Equal(1f, line.GetPosition(3).y, 4);
         Assert.Equal(4f / 64, line.GetPosition(4).x);
         Assert.Equal(0f, line.GetPosition(4).y);
