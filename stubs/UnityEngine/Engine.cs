@@ -49,7 +49,7 @@ namespace UnityEngine
             }
         }
 
-        internal static void Load(int index)
+        static void Load(int index)
         {
             objects.Clear();
             sceneName = scenes[index].name;
