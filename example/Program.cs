@@ -2,6 +2,7 @@
 // lines of standard input as frames and prints, like the Inspector, each object whose state changed.
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 public static class Program
 {
@@ -10,6 +11,7 @@ public static class Program
     public static void Main()
     {
         Start();
+        Print();
         string line;
         while (!Engine.quit && (line = Console.ReadLine()) != null)
         {
@@ -47,7 +49,7 @@ public static class Program
 
     static void Print()
     {
-        Console.WriteLine($"-- {Time.time:0.00} s");
+        Console.WriteLine($"-- {SceneManager.GetActiveScene().name}, {Time.time:0.00} s");
         foreach (var o in Engine.objects)
         {
             var state = string.Join(" | ", o.GetComponents<Component>().Select(Describe).Where(s => s != ""));
