@@ -87,12 +87,7 @@ public static class Program
     }
 
     // Plays at once, as Play On Awake does.
-    static AudioSource Sound(GameObject o)
-    {
-        var audio = o.AddComponent<AudioSource>();
-        audio.Play();
-        return audio;
-    }
+    static void Sound(GameObject o) => o.AddComponent<AudioSource>().Play();
 
     static GameObject Station(string name)
     {
@@ -128,8 +123,9 @@ public static class Program
         new GameObject("LevelTracker").AddComponent<LevelTrackerScript>();
 
         var radio = Interactable("RadioMain", -2.5f, 0.5f).AddComponent<RadioControllerScript>();
-        Make("FrequencyReadout", 0, -0.3f, 0, radio.transform).AddComponent<TextMesh>();
-        GameObject.Find("FrequencyReadout").AddComponent<Readout2>().radio = radio;
+        var frequency = Make("FrequencyReadout", 0, -0.3f, 0, radio.transform);
+        frequency.AddComponent<TextMesh>();
+        frequency.AddComponent<Readout2>().radio = radio;
         var pointer = Make("Pointer", -0.4f, 0.3f, 0, radio.transform);
         pointer.AddComponent<MeshRenderer>();
         pointer.AddComponent<PointerMovement>().distance = 0.8f;
@@ -198,8 +194,9 @@ public static class Program
         var clock = Make("Clock", 2.5f, 2);
         Sound(clock);
         clock.AddComponent<ClockHandMovement>().hand = Make("ClockHand", 0, 0, 0, clock.transform).transform;
-        clock.AddComponent<ClockButtonMovement>().button = Make("ClockButton", 0.5f, 0, 0, clock.transform).transform;
-        clock.GetComponent<ClockButtonMovement>().change = 0.02f;
+        var clockButton = clock.AddComponent<ClockButtonMovement>();
+        clockButton.button = Make("ClockButton", 0.5f, 0, 0, clock.transform).transform;
+        clockButton.change = 0.02f;
 
         var spectrum = Make("Spectrum", -1, 2);
         spectrum.AddComponent<LineRenderer>();
