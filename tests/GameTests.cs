@@ -125,6 +125,10 @@ public class GameTests
         Get<LevelTrackerScript>("LevelTracker").level = 2;
         Play("950 400 300");
         Assert.Equal(2, Level);
+        Get<LevelTrackerScript>("LevelTracker").level = 0;
+        Play("1 140 352", "1 140 352 left", "1 180 352 left", "1 180 352", "1925 400 300");
+        Assert.Equal(70.5f, Time.time, 0);
+        Assert.Equal(0, Level);
     }
 
     [Fact]
@@ -171,9 +175,9 @@ public class GameTests
         Assert.InRange(Emission("ButtonWrong"), 0.9f, 1);
         Play("30 430 196", "1 430 196 left", "1 408 196 left", "1 408 196");
         Assert.Equal("200", Get<TextMesh>("READOUT").text);
-        Play("1 525 196 left", "1 525 196");
+        Play("5 525 196 left", "1 525 196");
         Assert.Equal(2, Level);
-        Assert.InRange(Emission("ButtonCorrect"), 0.9f, 1);
+        Assert.Equal(0.8f, Emission("ButtonCorrect"), 2);
         Assert.Equal(0f, Emission("ButtonWrong"));
         Play("30 525 196", "1 525 196 left", "1 525 196");
         Assert.Equal(2, Level);

@@ -5,6 +5,7 @@ public class CrankButtonControllerScript : BaseInteractableObjectScript
     public float[] levelReqs;
     public float delta;
     SendMessageOptions messageOptions = SendMessageOptions.RequireReceiver;
+    int lastFrame = -2;
     protected override void Initialize()
     {
         base.Initialize();
@@ -13,7 +14,8 @@ public class CrankButtonControllerScript : BaseInteractableObjectScript
     protected override void Interact()
     {
         base.Interact();
-        MaybeProgressLevel();
+        if(Time.frameCount > lastFrame + 1) MaybeProgressLevel();
+        lastFrame = Time.frameCount;
     }
 
     private void MaybeProgressLevel(){

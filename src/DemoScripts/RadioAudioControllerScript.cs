@@ -48,6 +48,7 @@ public class RadioAudioControllerScript : MonoBehaviour
         t = Time.time;
 
         // audio volume control
+        loudestStation = new RadioStation();
         foreach(RadioStation station in stations){
 
             if(shouldStart){

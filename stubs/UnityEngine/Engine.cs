@@ -18,6 +18,7 @@ namespace UnityEngine
             scenes = buildScenes;
             quit = false;
             Time.time = 0;
+            Time.frameCount = 0;
             Time.timeScale = 1;
             Input.buttons = new bool[3];
             Input.keys.Clear();
@@ -29,6 +30,7 @@ namespace UnityEngine
         {
             Time.deltaTime = dt * Time.timeScale;
             Time.time += Time.deltaTime;
+            Time.frameCount++;
             var components = objects.SelectMany(o => o.GetComponents<Component>()).ToArray();
             foreach (var audio in components.OfType<AudioSource>().Where(a => a.isPlaying))
                 audio.time += dt * audio.pitch;
@@ -75,6 +77,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float time, deltaTime, timeScale = 1;
+        public static int frameCount;
     }
 
     public static class Screen

@@ -1,5 +1,7 @@
+#if UNITY_EDITOR
 using UnityEditor;
 using UnityEditor.PackageManager;
+#endif
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -93,7 +95,9 @@ public class Captions : MonoBehaviour
 
     [ContextMenu("Reset")]
     void ResetAssets() {
+#if UNITY_EDITOR
          AssetDatabase.Refresh();
+#endif
     }
     
 

@@ -18,7 +18,7 @@ public class RadioStationCaptions : MonoBehaviour
         // extract data
 
         
-        lines = file.text.Split("\n"[0]);
+        lines = file.text.Split("\n"[0], System.StringSplitOptions.RemoveEmptyEntries);
         captions = new CaptionLine[lines.Length];
         for(int i = 0; i < lines.Length; i++){
             captions[i] = new CaptionLine();
